@@ -66,8 +66,12 @@ namespace AnimalTrace.Host
                     ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(path))
                     : new Dictionary<string, object>());
 
-            public Task SerializePropertiesAsync(IDictionary<string, object> properties) =>
-                File.WriteAllTextAsync(path, JsonConvert.SerializeObject(properties));
+            // Written before it returns, so the file is whole when App's constructor ends.
+            public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+            {
+                File.WriteAllText(path, JsonConvert.SerializeObject(properties));
+                return Task.CompletedTask;
+            }
         }
     }
 }
