@@ -26,10 +26,11 @@ namespace AnimalTrace.Services
         public async Task<string> TraceNoImport(string traceNo)
         {
             string api = string.Empty;
+            traceNo = traceNo.Trim();
 
             // A trace number of 12 characters after trimming goes to the detail endpoint. Any
             // other length goes to the list endpoint.
-            if (traceNo.Trim().Length == 12)
+            if (traceNo.Length == 12)
             {
                 api = string.Format("{0}{1}{2}", "http://www.meatwatch.go.kr/rest/selectDistbHistInfoWsrvDetail/YOUR_USER_ID/", traceNo, "/list.do");
             }
