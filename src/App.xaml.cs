@@ -40,8 +40,7 @@ namespace AnimalTrace
                 Application.Current.SavePropertiesAsync();
             }
 
-            NavigationPage initPage = new NavigationPage(new TraceNoView());
-            MainPage = initPage;
+            MainPage = new NavigationPage(new TraceNoView());
         }
 
         protected override void OnStart()
