@@ -32,10 +32,7 @@ namespace AnimalTrace.ViewModels
 
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            // Copies the handler first so a subscriber removing itself between the null check and
-            // the call cannot cause a null call.
-            PropertyChangedEventHandler changed = PropertyChanged;
-            changed?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
